@@ -1,0 +1,10 @@
+namespace SyroRa.Models.AttributesModels
+{
+    /// <summary>
+    /// Holds one ASL name.
+    /// </summary>
+    public class AslModel
+    {
+        public string AslName { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using CommunityToolkit.Maui.Views;
+using SyroRa.Data.Entities;
+using SyroRa.Resources.AppResources;
+using SyroRa.Views.ViewModels.Details;
+
+namespace SyroRa.Views.ViewPages.Details;
+
+public partial class StructureDetailsView : ContentPageBase
+{
+}
