@@ -4,7 +4,6 @@ using Android.Content.PM;
 using Android.OS;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.ApplicationModel;
-using AndroidX.Lifecycle;
 using AndroidX.Activity;
 using SyroRa.Services.UniversalLinkService;
 using SyroRa.Helpers;

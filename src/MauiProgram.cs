@@ -1,7 +1,5 @@
 using SQLitePCL;
-using CommunityToolkit.Maui;
 using SyroRa.Data.DataBase;
-using SyroRa.MigrationSQLite;
 using SyroRa.Services.StoreService;
 using SyroRa.Services.LocationService;
 using SyroRa.Services.DataSyncService;
@@ -27,6 +25,8 @@ using SyroRa.Views.ViewPages.CreditsAndUseCondition;
 using SyroRa.Views.ViewPages.Search;
 using SyroRa.Views.ViewPages.Info;
 using SyroRa.Services.UniversalLinkService;
+using SyroRa.Views.Controls;
+using SyroRa.Platforms.Android.Handlers;
 
 
 namespace SyroRa;
@@ -37,6 +37,20 @@ namespace SyroRa;
 /// </summary>
 public static class MauiProgram
 {
+    public static MauiApp CreateMauiApp()
+    {
+        var builder = MauiApp.CreateBuilder();
+        builder
+            .UseMauiApp<App>()
+            .ConfigureMauiHandlers(handlers => handlers.AddHandler<NoPoiMap, NoPoiMapHandler>())
+            .RegisterAppServices()
+            .RegisterViewModels()
+            .RegisterRepository()
+            .RegisterViews();
+
+        return builder.Build();
+    }
+
     public static MauiAppBuilder RegisterAppServices(this MauiAppBuilder mauiAppBuilder)
     {
         // Singleton, so every consumer shares one unit of work; the DbContext below stays scoped.

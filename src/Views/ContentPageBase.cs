@@ -21,7 +21,7 @@ public abstract class ContentPageBase : ContentPage
         {
             if (!vm.IsInitialized)
             {
-                _ = vm.InitializeAsync();
+                vm.InitializeAsync();
             }
 
             await vm.OnAppearing();

@@ -1,7 +1,6 @@
 namespace SyroRa.Services.DataSyncService;
 
 using SyroRa.Data.Entities;
-using SyroRa.Locations;
 using SyroRa.Models.Object;
 using System.Linq;
 using System.Xml.Serialization;
@@ -15,23 +14,14 @@ using Constants = SyroRa.Constants;
 using System.IO;
 using SyroRa.Views.Converters;
 using System.Globalization;
-using static Java.Util.Jar.Attributes;
 using System.Security.Cryptography;
 using System.Text;
-using CommunityToolkit.Maui;
-using SyroRa.Exceptions;
-using SyroRa.ViewModels.AslViewModel;
-using SyroRa.ViewModels.MapViewModel;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
-using SyroRa.Models.ParamsModels;
 using Colors = Microsoft.Maui.Graphics.Colors;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
-using SyroRa.Models.ParamsModels.Search;
-using SyroRa.Models.Search;
-using SyroRa.Utils;
 
 public class DataSyncService : IDataSyncService
 {

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Core;
 using SyroRa.Data.Entities;
 using SyroRa.Services.SettingsService;
 using System.Collections.ObjectModel;

@@ -4,18 +4,9 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Networking;
-using SyroRa.Models.Base;
-using SyroRa.Models.BusinessObjects;
-using SyroRa.Models.DataObjects;
 using SyroRa.Services.DataSyncService;
-using SyroRa.Services.DialogService;
-using SyroRa.Services.LocalNotificationsService;
-using SyroRa.Services.MediaService;
 using SyroRa.Services.NavigationService;
-using SyroRa.Services.NetworkService;
 using SyroRa.Services.SettingsService;
-using SyroRa.Services.ShareService;
-using SyroRa.Views.Pages.Map;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -6,7 +6,6 @@ using SyroRa.Services.NavigationService;
 using SyroRa.Services.RepositoryService.UnitOfWorks;
 using SyroRa.Services.SettingsService;
 using SyroRa.Utils.Messages;
-using SyroRa.Utils.PopUp;
 using SyroRa.Views.ViewModels.Base;
 using System;
 using System.Threading.Tasks;

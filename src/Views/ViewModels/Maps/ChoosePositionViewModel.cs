@@ -3,7 +3,6 @@ using CommunityToolkit.Mvvm.Input;
 using Microsoft.Maui.Controls.Maps;
 using SyroRa.Data.Entities;
 using SyroRa.Models.AttributesModels;
-using SyroRa.Models.KeysValueModel;
 using SyroRa.Models.Object;
 using SyroRa.Resources.AppResources;
 using SyroRa.Services.DataSyncService;

@@ -3,7 +3,6 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices.Sensors;
 using Microsoft.Maui.Storage;
-using SyroRa.CharMonitorRealtimeBroker_namespace;
 using SyroRa.Models.Object;
 using SyroRa.Platforms.Android;
 using SyroRa.Services.DataSyncService;

@@ -1,8 +1,5 @@
-using CommunityToolkit.Maui.Core.Extensions;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Maui.ApplicationModel;
-using SyroRa.Data.Contex;
-using SyroRa.Data.Dao;
 using SyroRa.Models.AttributesModels;
 using SyroRa.Models.Object;
 using SyroRa.Services.DataSyncService;

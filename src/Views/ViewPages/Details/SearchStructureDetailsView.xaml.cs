@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace SyroRa.Views.ViewPages.Details;
 
-[XamlFilePath("Views\\ViewPages\\Details\\SearchStructureDetailsView.xaml")]
 public partial class SearchStructureDetailsView : ContentPageBase
 {
 }

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Views;
 using SyroRa.Data.Entities;
 using SyroRa.Resources.AppResources;
 using SyroRa.Views.ViewModels.Details;

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Views;
 using CommunityToolkit.Mvvm.Messaging;
 using SyroRa.Data.Entities;
 using SyroRa.Tools;

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Maui.Platform;
 using SyroRa.Views.ViewModels.List;
 

@@ -1,13 +1,9 @@
-using CommunityToolkit.Maui.Alerts;
-using CommunityToolkit.Maui.Core;
 using Microsoft.Maui.Controls.Maps;
 using Microsoft.Maui.Maps;
 using SyroRa.Models.AttributesModels;
 using SyroRa.Models.Object;
 using SyroRa.Resources.AppResources;
-using SyroRa.Resources.AppSchemas;
 using SyroRa.Services.DataSyncService;
-using SyroRa.Utilities.ColorsUtilities;
 using SyroRa.Views.ViewModels.Maps;
 using AppResources = SyroRa.Resources.AppResources.AppResources;
 

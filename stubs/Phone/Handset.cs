@@ -1,0 +1,53 @@
+// The phone stand-in: boots the app as Android does (MainApplication, then MainActivity with its
+// intent), and lets a user, or a test, look at the screen and touch it.
+using Android.Content;
+using Android.Runtime;
+using SyroRa.Stubs.Device;
+using PhoneState = SyroRa.Stubs.Device.Phone;
+
+namespace SyroRa.Phone;
+
+public sealed class Handset
+{
+    private Handset(MainActivity activity) => Activity = activity;
+
+    public MainActivity Activity { get; }
+    public Shell Shell => (Shell)Activity.Window!.Page!;
+    public Page CurrentPage => MainLooper.Run(() => Shell.CurrentPage);
+
+    /// <summary>Starts the app from the launcher, or from a link when one is given.</summary>
+    public static Handset Boot(string link = null)
+    {
+        var intent = link == null ? new Intent(Intent.ActionMain) : new Intent(Intent.ActionView, Android.Net.Uri.Parse(link));
+        var handset = MainLooper.Run(() =>
+        {
+            new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer).OnCreate();
+            var activity = new MainActivity();
+            activity.Launch(intent);
+            return new Handset(activity);
+        });
+        Settle();
+        return handset;
+    }
+
+    /// <summary>Waits until the app has finished what the last touch started.</summary>
+    public static void Settle() => MainLooper.WaitIdle();
+
+    /// <summary>Runs something on the app's main thread, then waits for the app to settle.</summary>
+    public void Do(Action action)
+    {
+        MainLooper.Run(action);
+        Settle();
+    }
+
+    public Alert Alert
+    {
+        get { lock (PhoneState.Alerts) return PhoneState.Alerts.LastOrDefault(); }
+    }
+
+    public void Answer(string button)
+    {
+        (Alert ?? throw new InvalidOperationException("No alert is showing.")).Choose(button);
+        Settle();
+    }
+}

@@ -1,0 +1,6 @@
+using SyroRa.Phone;
+
+var handset = Handset.Boot();
+Console.WriteLine(handset.CurrentPage?.GetType().Name);
+if (handset.Alert is { } alert)
+    Console.WriteLine($"{alert.Title}: {alert.Message} [{string.Join(" | ", alert.Buttons)}]");
