@@ -5,7 +5,7 @@ using Android.Runtime;
 using SyroRa.Stubs.Device;
 using PhoneState = SyroRa.Stubs.Device.Phone;
 
-namespace SyroRa.Phone;
+namespace SyroRa.Stubs.Phone;
 
 public sealed class Handset
 {
@@ -15,9 +15,22 @@ public sealed class Handset
     public Shell Shell => (Shell)Activity.Window!.Page!;
     public Page CurrentPage => MainLooper.Run(() => Shell.CurrentPage);
 
+    /// <summary>The server stand-in's address, once started.</summary>
+    public static string ServerUrl { get; private set; }
+
+    /// <summary>Starts the server stand-in (once) and points the app at it.</summary>
+    public static void UseServer()
+    {
+        if (ServerUrl != null)
+            return;
+        ServerUrl = SyroRa.Stubs.Server.ServerHost.Start();
+        Environment.SetEnvironmentVariable("SYRORA_SERVER_URL", ServerUrl);
+    }
+
     /// <summary>Starts the app from the launcher, or from a link when one is given.</summary>
     public static Handset Boot(string link = null)
     {
+        UseServer();
         var intent = link == null ? new Intent(Intent.ActionMain) : new Intent(Intent.ActionView, Android.Net.Uri.Parse(link));
         var handset = MainLooper.Run(() =>
         {

@@ -1,4 +1,4 @@
-using SyroRa.Phone;
+using SyroRa.Stubs.Phone;
 
 var handset = Handset.Boot();
 Console.WriteLine(handset.CurrentPage?.GetType().Name);
