@@ -46,6 +46,14 @@ public class DataSyncService : IDataSyncService
 
     public LocationServiceDroid locationServiceDroid = new LocationServiceDroid();
 
+    // Indirizzo del server (schema, host e porta) da SYRORA_SERVER_URL; se non impostato restano
+    // gli indirizzi fissi.
+    private static string ServerUrl(string url)
+    {
+        var server = Environment.GetEnvironmentVariable("SYRORA_SERVER_URL");
+        return string.IsNullOrEmpty(server) ? url : url.Replace("https://syrora.health.example", server.TrimEnd('/'));
+    }
+
     public DataSyncService(
     ISettingsService settingsService,
         IUnitOfWork unitOfWork,
@@ -154,7 +162,7 @@ public class DataSyncService : IDataSyncService
         }
 
         // Fase 2: Esegui la chiamata API con i dati raccolti
-        var endpoint = "https://syrora.health.example/syrora/app/v3/distance?";
+        var endpoint = ServerUrl("https://syrora.health.example/syrora/app/v3/distance?");
         var pathWithParams = endpoint + $"client=android.appclient" + $"&lat={latitude}" + $"&lng={longitude}";
         var sKey = "YOUR_SIGNING_KEY";
         // The signature covers client, lat and lng in exactly this order and spelling; changing
@@ -271,7 +279,7 @@ public class DataSyncService : IDataSyncService
             await _unitOfWork.SearchProntoSoccorsoRepository.ClearAsync();
             client.DefaultRequestHeaders.Accept.Clear();
 
-            string restUrl = "https://syrora.health.example/syrora/app/v2/search?";
+            string restUrl = ServerUrl("https://syrora.health.example/syrora/app/v2/search?");
 
             foreach (var asl in aslList) {
 
@@ -353,7 +361,7 @@ public class DataSyncService : IDataSyncService
     public async Task<GeolocationContainer> SyncGeocodePositionAsync(string addressText)
     {
         GeolocationContainer? result = null;
-        var endpoint = "https://syrora.health.example/syrora/app/v3/geocode?";
+        var endpoint = ServerUrl("https://syrora.health.example/syrora/app/v3/geocode?");
         var pathWithParams = endpoint + $"client=android.appclient";
 
         var sKey = "YOUR_SIGNING_KEY";
