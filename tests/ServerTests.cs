@@ -58,6 +58,17 @@ public class ServerTests
     }
 
     [Fact]
+    public async Task Asl_sync_after_a_good_run_fails_when_no_authority_answers()
+    {
+        var sync = App().Sync;
+        Assert.True(await sync.SyncAslAsync());
+
+        Environment.SetEnvironmentVariable("SYRORA_SERVER_URL", "http://127.0.0.1:9");
+        try { Assert.False(await sync.SyncAslAsync()); }
+        finally { Environment.SetEnvironmentVariable("SYRORA_SERVER_URL", Handset.ServerUrl); }
+    }
+
+    [Fact]
     public async Task Geocode_finds_Via_Roma_in_Cagliari()
     {
         var result = await App().Sync.SyncGeocodePositionAsync("Via Roma, Cagliari");

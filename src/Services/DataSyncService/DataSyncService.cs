@@ -268,6 +268,7 @@ public class DataSyncService : IDataSyncService
 
         try
         {
+            syncResult = false;
 
             // All stored search rows are deleted before fetching, so an authority whose request
             // fails ends up with no local rows.
@@ -322,9 +323,8 @@ public class DataSyncService : IDataSyncService
                             }
                         }
 
-                        // syncResult is an instance field that is never reset, so once any run
-                        // succeeds, later runs return true even when every request fails. Within a
-                        // run, it is true if at least one authority responded successfully.
+                        // Reset at the start of each run: it is true if at least one authority
+                        // responded successfully.
                         syncResult = true;
                         await _unitOfWork.Save();
                     }
@@ -371,7 +371,7 @@ public class DataSyncService : IDataSyncService
         var addressCleaned = System.Text.RegularExpressions.Regex.Replace(addressText, "[,]+", "");
         // The address is appended after the signature, so it is not part of the signed path and
         // query.
-        var restUrl = pathWithParams + $"&signature={signature}" + $"&address={addressText}";
+        var restUrl = pathWithParams + $"&signature={signature}" + $"&address={addressCleaned}";
         var uri = new Uri(restUrl);
 
         try{
