@@ -185,7 +185,7 @@ namespace Microsoft.Maui
         public object? GetKeyedService(Type serviceType, object? serviceKey) => serviceKey switch
         {
             "Microsoft.Maui.Controls.DisplayAlert" => (Func<Page, AlertArguments, Task<bool>>)(async (_, a) =>
-                a.Accept != null && await Phone.ShowAlert(a.Title, a.Message, a.Accept, a.Cancel) == a.Accept),
+                await Phone.ShowAlert(a.Title, a.Message, a.Accept, a.Cancel) is { } answer && answer == a.Accept),
             "Microsoft.Maui.Controls.DisplayActionSheet" => (Func<Page, ActionSheetArguments, Task<string>>)(async (_, a) =>
                 (await Phone.ShowAlert(a.Title, "", a.Buttons.Prepend(a.Destruction).Append(a.Cancel).ToArray()))!),
             _ => (_app as IKeyedServiceProvider)?.GetKeyedService(serviceType, serviceKey),
@@ -244,6 +244,12 @@ namespace Microsoft.Maui
             var shell = (Shell)Window.Page!;
             shell.Handler = platform.Handled(new NothingViewHandler());
             shell.Navigated += (_, _) => ShowCurrentPage();
+            // The shell waits for a switched-to item's page before it reports the navigation.
+            shell.PropertyChanged += (_, e) =>
+            {
+                if (e.PropertyName == nameof(Shell.CurrentItem))
+                    MainLooper.Post(ShowCurrentPage);
+            };
             ((IWindow)Window).Created();
             ((IWindow)Window).Activated();
             ShowCurrentPage();

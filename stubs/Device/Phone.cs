@@ -38,7 +38,7 @@ public static class Phone
     public static bool NetworkLocationOn { get; set; } = true;
     public static PermissionSetting LocationPermission { get; set; } = PermissionSetting.Ask;
     public static Location? LastKnownLocation { get; set; }
-    public static string DataDirectory { get; set; } = Path.Combine(Path.GetTempPath(), "syrora-phone");
+    public static string DataDirectory { get; set; } = Path.Combine(Path.GetTempPath(), "syrora-phone-" + Environment.ProcessId); // one phone per process
 
     /// <summary>Asked when the app requests the location permission and the user has not decided.</summary>
     public static Func<Task<bool>>? PermissionPrompt { get; set; }

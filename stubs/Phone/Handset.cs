@@ -53,6 +53,27 @@ public sealed class Handset
         Settle();
     }
 
+    /// <summary>Whether Android gives the link to the app: it matches MainActivity's intent filter.</summary>
+    public static bool OpensApp(string link)
+        => Uri.TryCreate(link, UriKind.Absolute, out var uri)
+           && typeof(MainActivity).GetCustomAttributes(typeof(Android.App.IntentFilterAttribute), false)
+               .Cast<Android.App.IntentFilterAttribute>()
+               .Any(f => f.Actions.Contains(Intent.ActionView) && uri.Scheme == f.DataScheme && uri.Host == f.DataHost
+                         && uri.AbsolutePath.StartsWith(f.DataPathPrefix ?? "/"));
+
+    /// <summary>Opens a link while the app runs; false when the link is not the app's (the browser opens it).</summary>
+    public bool Open(string link)
+    {
+        if (!OpensApp(link))
+            return false;
+        Do(() => Activity.DeliverIntent(new Intent(Intent.ActionView, Android.Net.Uri.Parse(link))));
+        return true;
+    }
+
+    public void Back() => Do(Activity.PressBack);
+    public void Background() => Do(Activity.LeaveApp);
+    public void Foreground() => Do(Activity.ReturnToApp);
+
     public Alert Alert
     {
         get { lock (PhoneState.Alerts) return PhoneState.Alerts.LastOrDefault(); }

@@ -1,6 +1,108 @@
+// The start: plays the phone. Boots the app as Android does (from the launcher, or from the link
+// given as argument), shows each screen as text and takes the user's commands from standard input.
+using System.Globalization;
+using Microsoft.Maui.Devices.Sensors;
+using SyroRa.Stubs.Device;
 using SyroRa.Stubs.Phone;
+using PhoneState = SyroRa.Stubs.Device.Phone;
 
-var handset = Handset.Boot();
-Console.WriteLine(handset.CurrentPage?.GetType().Name);
-if (handset.Alert is { } alert)
-    Console.WriteLine($"{alert.Title}: {alert.Message} [{string.Join(" | ", alert.Buttons)}]");
+const string Help = """
+    comandi: touch N | type N testo | answer N | back | menu | menu N | link URL | background | foreground
+             gps on|off | permission grant|deny|ask | position LAT LNG | position none | quit
+    """;
+
+Environment.SetEnvironmentVariable("Logging__LogLevel__Default", "Warning");
+PhoneState.Reset();
+PhoneState.LastKnownLocation = new Location(39.2238, 9.1217); // Cagliari, until the user sets another
+PhoneState.PermissionPrompt = async () => await PhoneState.ShowAlert("Autorizzazione",
+    "Consentire a SyroRa di accedere alla posizione di questo dispositivo?", "Consenti", "Non consentire") == "Consenti";
+
+var link = args.FirstOrDefault();
+if (link != null && !Handset.OpensApp(link))
+{
+    Console.WriteLine($"{link}: non è un link dell'app, lo apre il browser.");
+    link = null;
+}
+Console.WriteLine(Help);
+var handset = Handset.Boot(link);
+var screen = Show();
+
+while (Console.ReadLine() is { } input)
+{
+    var words = input.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+    if (words.Length == 0)
+        continue;
+    try
+    {
+        switch (words[0])
+        {
+            case "quit":
+                return;
+            case "touch" or "type":
+                var target = screen.Targets[int.Parse(words[1]) - 1];
+                if (words[0] == "type" && target.Kind != "text")
+                    throw new InvalidOperationException("lì non si scrive");
+                handset.Do(() => target.Touch(words.ElementAtOrDefault(2) ?? ""));
+                break;
+            case "answer":
+                var alert = handset.Alert ?? throw new InvalidOperationException("nessun avviso");
+                handset.Answer(alert.Buttons[int.Parse(words[1]) - 1]);
+                break;
+            case "back":
+                handset.Back();
+                break;
+            case "menu" when words.Length == 1:
+                screen = MainLooper.Run(() => Screen.Menu(handset.Shell));
+                Console.Write(screen);
+                continue;
+            case "menu":
+                var entry = MainLooper.Run(() => Screen.Menu(handset.Shell)).Targets[int.Parse(words[1]) - 1];
+                handset.Do(() => entry.Touch(""));
+                break;
+            case "link":
+                if (!handset.Open(words[1]))
+                    Console.WriteLine("non è un link dell'app, lo apre il browser.");
+                break;
+            case "background":
+                handset.Background();
+                break;
+            case "foreground":
+                handset.Foreground();
+                break;
+            case "gps":
+                PhoneState.GpsOn = words[1] == "on";
+                break;
+            case "permission":
+                PhoneState.LocationPermission = words[1] switch
+                {
+                    "grant" => PermissionSetting.Granted,
+                    "deny" => PermissionSetting.Denied,
+                    _ => PermissionSetting.Ask,
+                };
+                break;
+            case "position":
+                PhoneState.LastKnownLocation = words[1] == "none" ? null
+                    : new Location(double.Parse(words[1], CultureInfo.InvariantCulture), double.Parse(words[2], CultureInfo.InvariantCulture));
+                break;
+            default:
+                Console.WriteLine(Help);
+                continue;
+        }
+    }
+    catch (Exception e) when (e is FormatException or IndexOutOfRangeException or ArgumentOutOfRangeException or InvalidOperationException)
+    {
+        Console.WriteLine("? " + e.Message);
+        continue;
+    }
+    screen = Show();
+}
+
+Screen Show()
+{
+    var shown = handset.Activity.InBackground ? Screen.Home : MainLooper.Run(() => Screen.Of(handset.Shell));
+    Console.Write(shown);
+    if (handset.Alert is { } alert)
+        Console.WriteLine($"avviso: {alert.Title}: {alert.Message.Trim()}\n"
+            + string.Join("  ", alert.Buttons.Select((b, i) => $"({i + 1}) {b}")));
+    return shown;
+}
