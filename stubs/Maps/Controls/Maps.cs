@@ -1,10 +1,13 @@
 // Stand-in for Microsoft.Maui.Controls.Maps: the Map control and its pins. Pins are made from
-// ItemsSource and ItemTemplate as MAUI's Map makes them; the phone raises the pins' taps.
+// ItemsSource and ItemTemplate as MAUI's Map makes them; the phone raises the pins' taps. The map
+// gets its registered handler (MapHandler or the app's own) when it enters a window, as the
+// Android renderer gives it one when the page is drawn.
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using Microsoft.Maui.Devices.Sensors;
 using Microsoft.Maui.Maps;
+using Microsoft.Maui.Platform;
 
 namespace Microsoft.Maui.Controls.Maps
 {
@@ -76,6 +79,13 @@ namespace Microsoft.Maui.Controls.Maps
         {
             VisibleRegion = mapSpan;
             OnPropertyChanged(nameof(VisibleRegion));
+        }
+
+        protected override void OnPropertyChanged(string? propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+            if (propertyName == nameof(Window) && Handler == null && Window?.Handler?.MauiContext is { } context)
+                this.ToHandler(context);
         }
 
         private void OnItemsSourceChanged(IEnumerable? oldSource, IEnumerable? newSource)

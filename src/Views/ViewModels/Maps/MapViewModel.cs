@@ -3,6 +3,7 @@ using CommunityToolkit.Mvvm.Input;
 using Microsoft.Maui.Controls.Maps;
 using Microsoft.Maui.Devices;
 using SyroRa.Data.Entities;
+using SyroRa.Helpers;
 using SyroRa.Models.AttributesModels;
 using SyroRa.Models.Object;
 using SyroRa.Resources.AppResources;
@@ -33,6 +34,7 @@ public partial class MapViewModel : BaseViewModel
     public readonly IProntoSoccorsoStore _store;
     private string? _filterValue;
     private MapSpan _mapSpan;
+    private ObservableCollection<Distance>? _psList;
     [ObservableProperty] private string fromPage;
     private static string? _errorMessage;
     [ObservableProperty] string? customMessage;
@@ -67,7 +69,29 @@ public partial class MapViewModel : BaseViewModel
     public string FilterValue
     {
         get => _filterValue!;
-        set => SetProperty(ref _filterValue, value);
+        set
+        {
+            // I pin seguono il filtro scelto, come la lista
+            if (SetProperty(ref _filterValue, value) && value != null)
+                _ = LoadPinsAsync(_psList ?? ProntoSoccorsoList, _lat ?? lat, _lng ?? lng);
+        }
+    }
+
+    public override async Task OnAppearing()
+    {
+        await base.OnAppearing();
+        _filterValue = AppPreferences.GetLastFilter();
+        OnPropertyChanged(nameof(FilterValue));
+        await LoadPinsAsync(_psList ?? ProntoSoccorsoList, _lat ?? lat, _lng ?? lng);
+    }
+
+    public override Task InitializeAttributesAsync(IDictionary<string, object> query)
+    {
+        _lat = query.TryGetValue("lat", out var queryLat) ? Convert.ToString(queryLat) : null;
+        _lng = query.TryGetValue("lng", out var queryLng) ? Convert.ToString(queryLng) : null;
+        _fromPage = query.TryGetValue("fromPage", out var queryFromPage) ? Convert.ToString(queryFromPage) : null;
+        _psList = query.TryGetValue("psList", out var queryPsList) ? queryPsList as ObservableCollection<Distance> : null;
+        return Task.CompletedTask;
     }
 
     public MapSpan MapSpan
@@ -134,7 +158,7 @@ public partial class MapViewModel : BaseViewModel
             double minX = double.MaxValue, maxX = double.MinValue;
             double minY = double.MaxValue, maxY = double.MinValue;
 
-            foreach (var item in prontoSoccorsoList)
+            foreach (var item in prontoSoccorsoList.Where(item => FilterValue is null or Constants.TIPO_PS_TUTTI || item.Tipologia == FilterValue))
             {
                 Pins.Add(new Pin
                 {

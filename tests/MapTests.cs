@@ -1,0 +1,75 @@
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Controls.Maps;
+using Microsoft.Maui.Devices.Sensors;
+using SyroRa.Data.Entities;
+using SyroRa.Services.NavigationService;
+using SyroRa.Services.RepositoryService.UnitOfWorks;
+using SyroRa.Services.StoreService;
+using SyroRa.Stubs.Device;
+using SyroRa.Stubs.Phone;
+using SyroRa.Views.Controls;
+using SyroRa.Views.ViewModels.Details;
+using SyroRa.Views.ViewPages.Details;
+using SyroRa.Views.ViewPages.Maps;
+using Xunit;
+using GoogleMapView = Android.Gms.Maps.MapView;
+
+namespace SyroRa.Tests;
+
+public class MapTests
+{
+    /// <summary>Boots at Cagliari, stores two PS as the list does and opens the map as the list's map button does.</summary>
+    private static (Handset, NoPoiMap) OpenMapOfListed()
+    {
+        Phone.Reset();
+        Phone.LocationPermission = PermissionSetting.Granted;
+        Phone.LastKnownLocation = new Location(39.20, 9.16);
+        var handset = Handset.Boot();
+        var services = MauiApplication.Current.Services;
+        var store = services.GetRequiredService<IProntoSoccorsoStore>();
+        var unitOfWork = services.GetRequiredService<IUnitOfWork>();
+        Distance[] listed =
+        {
+            new() { Id = 11, Nome = "PS Brotzu", Tipologia = "GENERALE", CoordLat = 39.25, CoordLng = 9.10 },
+            new() { Id = 12, Nome = "PS Microcitemico", Tipologia = "PEDIATRICO", CoordLat = 39.22, CoordLng = 9.12 },
+        };
+        handset.Do(async () =>
+        {
+            await unitOfWork.ProntoSoccorsoRepository.ClearAsync();
+            foreach (var item in listed)
+                await unitOfWork.ProntoSoccorsoRepository.InsertAsync(item);
+            await unitOfWork.Save();
+            store.Items = new(listed);
+            store.UpdateCoordinates("39.2", "9.16");
+            await services.GetRequiredService<INavigationService>().OpenMapView(store.Lat, store.Lng, "StructureListView", store.Items);
+        });
+        return (handset, Assert.IsType<MapView>(handset.CurrentPage).FindByName<NoPoiMap>("Map"));
+    }
+
+    [Fact]
+    public void Map_pins_the_listed_PS_of_the_filter_in_a_region_around_them_and_the_position_without_points_of_interest()
+    {
+        var (handset, map) = OpenMapOfListed();
+
+        Assert.Equal(new[] { "PS Brotzu" }, map.Pins.Select(p => p.Label));
+        Assert.Equal(39.225, map.VisibleRegion.Center.Latitude, 6);
+        Assert.Equal(9.13, map.VisibleRegion.Center.Longitude, 6);
+        Assert.Equal(0.05 * 1.5, map.VisibleRegion.LatitudeDegrees, 6);
+        Assert.Contains("\"poi\"", ((GoogleMapView)map.Handler.PlatformView).Map.Style.Json);
+
+        var filter = handset.CurrentPage.GetVisualTreeDescendants().OfType<CustomFilterControl>().Single();
+        handset.Do(() => ((IButtonController)filter.FindByName<Button>("TuttiButton")).SendClicked());
+        Assert.Equal(2, map.Pins.Count);
+    }
+
+    [Fact]
+    public void Touching_a_pins_info_window_opens_the_details_of_its_PS()
+    {
+        var (handset, map) = OpenMapOfListed();
+
+        handset.Do(() => map.Pins.Single().SendInfoWindowClick());
+
+        Assert.IsType<StructureDetailsView>(handset.CurrentPage);
+        Assert.Equal(11, MauiApplication.Current.Services.GetRequiredService<StructureDetailsViewModel>().ProntoSoccorsoItems.Id);
+    }
+}
