@@ -9,7 +9,9 @@ using SyroRa.Stubs.Device;
 using SyroRa.Stubs.Phone;
 using SyroRa.Views.Controls;
 using SyroRa.Views.ViewModels.Details;
+using SyroRa.Views.ViewModels.Maps;
 using SyroRa.Views.ViewPages.Details;
+using SyroRa.Views.ViewPages.List;
 using SyroRa.Views.ViewPages.Maps;
 using Xunit;
 using GoogleMapView = Android.Gms.Maps.MapView;
@@ -71,5 +73,50 @@ public class MapTests
 
         Assert.IsType<StructureDetailsView>(handset.CurrentPage);
         Assert.Equal(11, MauiApplication.Current.Services.GetRequiredService<StructureDetailsViewModel>().ProntoSoccorsoItems.Id);
+    }
+
+    /// <summary>Boots at Cagliari and searches an address on the page the menu's "Scegli un indirizzo" opens.</summary>
+    private static (Handset, ChoosePositionView) SearchAddress(string address)
+    {
+        Phone.Reset();
+        Phone.LocationPermission = PermissionSetting.Granted;
+        Phone.LastKnownLocation = new Location(39.2238, 9.1217);
+        var handset = Handset.Boot();
+        handset.Do(() => handset.Shell.GoToAsync("//choosePositionView"));
+        var page = Assert.IsType<ChoosePositionView>(handset.CurrentPage);
+        handset.Do(() =>
+        {
+            var bar = page.FindByName<SearchBar>("AddressSearchBar");
+            bar.Text = address;
+            ((ISearchBarController)bar).OnSearchButtonPressed();
+        });
+        return (handset, page);
+    }
+
+    [Fact]
+    public void A_found_address_gets_a_pin_whose_button_opens_the_nearest_PS_of_that_position()
+    {
+        var (handset, page) = SearchAddress("Corso Umberto Olbia");
+
+        Assert.Equal("Corso Umberto I, 07026 Olbia SS, Italia", page.FindByName<SearchBar>("AddressSearchBar").Text);
+        var pin = page.FindByName<NoPoiMap>("Map").Pins.Single();
+        Assert.Equal((40.9236, 9.499), (pin.Location.Latitude, pin.Location.Longitude));
+
+        var button = page.GetVisualTreeDescendants().OfType<Button>().Single(b => b.IsVisible && b.Text.Contains("Vai ai PS"));
+        handset.Do(() => ((IButtonController)button).SendClicked());
+
+        Assert.IsType<StructureListView>(handset.CurrentPage);
+        var store = MauiApplication.Current.Services.GetRequiredService<IProntoSoccorsoStore>();
+        Assert.Equal("PS Ospedale Giovanni Paolo II Olbia", store.Items.First().Nome);
+    }
+
+    [Fact]
+    public void An_empty_address_is_refused_with_an_alert_and_no_button()
+    {
+        var (handset, page) = SearchAddress(" ");
+
+        Assert.Equal("Inserisci un indirizzo valido.", handset.Alert.Message);
+        handset.Answer("OK");
+        Assert.False(((ChoosePositionViewModel)page.BindingContext).GoToPsButtonIsVisible);
     }
 }
