@@ -111,8 +111,14 @@ public sealed class Screen
                 yield break;
             case Microsoft.Maui.Controls.Maps.Map map:
                 yield return $"mappa centrata su {map.VisibleRegion?.Center}";
+                if (map.Handler?.PlatformView is Android.Gms.Maps.MapView { Map.Style.Json: var style } && style.Contains("\"poi\""))
+                    yield return "(punti di interesse nascosti)";
                 foreach (var pin in map.Pins)
+                {
                     yield return "  " + Mark("tap", _ => pin.SendMarkerClick()) + $"pin {pin.Label} - {pin.Address}";
+                    if (pin.InfoWindowShown)
+                        yield return "    " + Mark("tap", _ => pin.SendInfoWindowClick()) + $"<{pin.Label}>";
+                }
                 yield break;
             case ItemsView items:
                 foreach (var part in Items(items, items.ItemsSource, items.ItemTemplate, live))

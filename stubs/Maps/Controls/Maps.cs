@@ -33,11 +33,17 @@ namespace Microsoft.Maui.Controls.Maps
         public event EventHandler<PinClickedEventArgs>? MarkerClicked;
         public event EventHandler<PinClickedEventArgs>? InfoWindowClicked;
 
+        /// <summary>Whether the pin's info window is open: a touch on the marker opens it, closing the others.</summary>
+        public bool InfoWindowShown { get; private set; }
+
         /// <summary>A touch on the marker; true when the info window is to stay hidden.</summary>
         public bool SendMarkerClick()
         {
             var args = new PinClickedEventArgs();
             MarkerClicked?.Invoke(this, args);
+            foreach (var pin in (Parent as Map)?.Pins ?? new())
+                pin.InfoWindowShown = false;
+            InfoWindowShown = !args.HideInfoWindow;
             return args.HideInfoWindow;
         }
 

@@ -71,9 +71,9 @@ public partial class MapViewModel : BaseViewModel
         get => _filterValue!;
         set
         {
-            // I pin seguono il filtro scelto, come la lista
+            // I pin seguono il filtro scelto sui PS sincronizzati, come la lista
             if (SetProperty(ref _filterValue, value) && value != null)
-                _ = LoadPinsAsync(_psList ?? ProntoSoccorsoList, _lat ?? lat, _lng ?? lng);
+                _ = LoadPinsAsync(null, _lat ?? lat, _lng ?? lng);
         }
     }
 
