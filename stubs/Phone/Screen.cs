@@ -110,7 +110,7 @@ public sealed class Screen
                 yield return "(caricamento...)";
                 yield break;
             case Microsoft.Maui.Controls.Maps.Map map:
-                yield return $"mappa centrata su {map.VisibleRegion?.Center}";
+                yield return $"mappa centrata su {map.VisibleRegion?.Center}, ampia {map.VisibleRegion?.LatitudeDegrees:0.###}° x {map.VisibleRegion?.LongitudeDegrees:0.###}°";
                 if (map.Handler?.PlatformView is Android.Gms.Maps.MapView { Map.Style.Json: var style } && style.Contains("\"poi\""))
                     yield return "(punti di interesse nascosti)";
                 foreach (var pin in map.Pins)
