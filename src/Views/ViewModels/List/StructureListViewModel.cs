@@ -30,7 +30,7 @@ public partial class StructureListViewModel : BaseViewModel
     [ObservableProperty]
     private string filterValue = AppPreferences.GetLastFilter();
     [ObservableProperty]
-    private string orderByValue = Constants.ATTESA_BIANCO;
+    private string orderByValue = Constants.SOLO_PERCORRENZA;
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(TempoAutoIsVisible), nameof(TempoPiediIsVisible))]
     private string transportTypeValue = Constants.TEMPO_AUTO;

@@ -41,9 +41,9 @@ public partial class StructureDetailsView
         RefreshPropertyValues(this, null);
     }
 
-    /// <summary>The value entries, each name found once: the first entry registered under it.</summary>
+    /// <summary>The value entries found by name: a name registered again stands for the last one.</summary>
     private IEnumerable<PropertyEntry<StructureDetailsViewModel>> Shown()
-        => _entries.Where(e => !e.IsSource).GroupBy(e => e.Name).Select(g => g.First());
+        => _entries.Where(e => !e.IsSource).GroupBy(e => e.Name).Select(g => g.Last());
 
     private (BindableObject Element, BindableProperty Property) Target(PropertyEntry<StructureDetailsViewModel> entry)
         => entry.IsVisibility
