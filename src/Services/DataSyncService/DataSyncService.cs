@@ -46,6 +46,14 @@ public class DataSyncService : IDataSyncService
 
     public LocationServiceDroid locationServiceDroid = new LocationServiceDroid();
 
+    // Indirizzo del server (schema, host e porta) da SYRORA_SERVER_URL; se non impostato restano
+    // gli indirizzi fissi.
+    private static string ServerUrl(string url)
+    {
+        var server = Environment.GetEnvironmentVariable("SYRORA_SERVER_URL");
+        return string.IsNullOrEmpty(server) ? url : url.Replace("https://syrora.health.example", server.TrimEnd('/'));
+    }
+
     public DataSyncService(
     ISettingsService settingsService,
         IUnitOfWork unitOfWork,
@@ -154,7 +162,7 @@ public class DataSyncService : IDataSyncService
         }
 
         // Fase 2: Esegui la chiamata API con i dati raccolti
-        var endpoint = "https://syrora.health.example/syrora/app/v3/distance?";
+        var endpoint = ServerUrl("https://syrora.health.example/syrora/app/v3/distance?");
         var pathWithParams = endpoint + $"client=android.appclient" + $"&lat={latitude}" + $"&lng={longitude}";
         var sKey = "YOUR_SIGNING_KEY";
         // The signature covers client, lat and lng in exactly this order and spelling; changing
@@ -260,6 +268,7 @@ public class DataSyncService : IDataSyncService
 
         try
         {
+            syncResult = false;
 
             // All stored search rows are deleted before fetching, so an authority whose request
             // fails ends up with no local rows.
@@ -271,7 +280,7 @@ public class DataSyncService : IDataSyncService
             await _unitOfWork.SearchProntoSoccorsoRepository.ClearAsync();
             client.DefaultRequestHeaders.Accept.Clear();
 
-            string restUrl = "https://syrora.health.example/syrora/app/v2/search?";
+            string restUrl = ServerUrl("https://syrora.health.example/syrora/app/v2/search?");
 
             foreach (var asl in aslList) {
 
@@ -314,9 +323,8 @@ public class DataSyncService : IDataSyncService
                             }
                         }
 
-                        // syncResult is an instance field that is never reset, so once any run
-                        // succeeds, later runs return true even when every request fails. Within a
-                        // run, it is true if at least one authority responded successfully.
+                        // Reset at the start of each run: it is true if at least one authority
+                        // responded successfully.
                         syncResult = true;
                         await _unitOfWork.Save();
                     }
@@ -353,7 +361,7 @@ public class DataSyncService : IDataSyncService
     public async Task<GeolocationContainer> SyncGeocodePositionAsync(string addressText)
     {
         GeolocationContainer? result = null;
-        var endpoint = "https://syrora.health.example/syrora/app/v3/geocode?";
+        var endpoint = ServerUrl("https://syrora.health.example/syrora/app/v3/geocode?");
         var pathWithParams = endpoint + $"client=android.appclient";
 
         var sKey = "YOUR_SIGNING_KEY";
@@ -363,7 +371,7 @@ public class DataSyncService : IDataSyncService
         var addressCleaned = System.Text.RegularExpressions.Regex.Replace(addressText, "[,]+", "");
         // The address is appended after the signature, so it is not part of the signed path and
         // query.
-        var restUrl = pathWithParams + $"&signature={signature}" + $"&address={addressText}";
+        var restUrl = pathWithParams + $"&signature={signature}" + $"&address={addressCleaned}";
         var uri = new Uri(restUrl);
 
         try{
