@@ -25,6 +25,7 @@ if (link != null && !Handset.OpensApp(link))
 }
 Console.WriteLine(Help);
 var startedShown = 0;
+var mapsShown = 0;
 var handset = Handset.Boot(link);
 var screen = Show();
 
@@ -106,6 +107,10 @@ Screen Show()
     foreach (var started in Android.App.Activity.StartedActivities.Skip(startedShown))
         Console.WriteLine($"Android apre: {started.Action}");
     startedShown = Android.App.Activity.StartedActivities.Count;
+    // Navigations the app asked the maps app to start.
+    foreach (var (location, options) in PhoneState.MapLaunches.Skip(mapsShown))
+        Console.WriteLine($"Mappe: navigazione ({options.NavigationMode}) verso {options.Name} ({location.Latitude}, {location.Longitude})");
+    mapsShown = PhoneState.MapLaunches.Count;
     if (handset.Alert is { } alert)
         Console.WriteLine($"avviso: {alert.Title}: {alert.Message.Trim()}\n"
             + string.Join("  ", alert.Buttons.Select((b, i) => $"({i + 1}) {b}")));
