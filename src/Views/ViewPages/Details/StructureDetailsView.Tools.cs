@@ -41,6 +41,21 @@ public partial class StructureDetailsView
         RefreshPropertyValues(this, null);
     }
 
+    protected override void OnAppearing()
+    {
+        base.OnAppearing();
+        RefreshPropertyValues(this, null);
+    }
+
+    /// <summary>A page left behind stops following the view model, which outlives it.</summary>
+    protected override void OnDisappearing()
+    {
+        base.OnDisappearing();
+        foreach (var source in _sources)
+            source.PropertyChanged -= RefreshPropertyValues;
+        _sources.Clear();
+    }
+
     /// <summary>The value entries found by name: a name registered again stands for the last one.</summary>
     private IEnumerable<PropertyEntry<StructureDetailsViewModel>> Shown()
         => _entries.Where(e => !e.IsSource).GroupBy(e => e.Name).Select(g => g.Last());
