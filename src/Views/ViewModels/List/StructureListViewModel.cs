@@ -77,13 +77,9 @@ public partial class StructureListViewModel : BaseViewModel
     private async Task RefreshList()
     {
         _synced = await _unitOfWork.ProntoSoccorsoRepository.GetAllAsync();
+        // First showing after the start-up sync, which was made for the device's position.
         if (_store.Lat == null)
-        {
-            // First showing after the start-up sync, which was made for the device's position.
-            var location = await Geolocation.Default.GetLastKnownLocationAsync();
-            if (location != null)
-                _store.UpdateCoordinates(location.Latitude.ToString(CultureInfo.InvariantCulture), location.Longitude.ToString(CultureInfo.InvariantCulture));
-        }
+            await StoreDevicePosition();
         Show();
     }
 
@@ -117,44 +113,35 @@ public partial class StructureListViewModel : BaseViewModel
         InputTrasparent = true;
         var (isSuccess, _, error) = await _dataSyncService.SyncProntoSoccorsoAsync(lat, lng);
         if (isSuccess && lat == null)
-        {
-            var location = await Geolocation.Default.GetLastKnownLocationAsync();
-            lat = location?.Latitude.ToString(CultureInfo.InvariantCulture);
-            lng = location?.Longitude.ToString(CultureInfo.InvariantCulture);
-        }
-        if (isSuccess)
+            await StoreDevicePosition();
+        else if (isSuccess)
             _store.UpdateCoordinates(lat, lng);
         _synced = await _unitOfWork.ProntoSoccorsoRepository.GetAllAsync();
         IsBusy = false;
         InputTrasparent = false;
 
-        if (error?.Status == Constants.GPS_DISABLED_STATUS)
+        var warning = error?.Status switch
         {
-            Show();
-            await Alert(AppResources.StructureListView_AvvisoGelocalizzazioneOff);
-        }
-        else if (error?.Status == Constants.API_ERROR_MAX_LENGTH_EXCEEDED)
-        {
-            Show();
-            await Alert(AppResources.StructureListView_AvvisoNessunRisultatoTrovatoSardegna);
-        }
-        else
-        {
-            await ShowOrWarn();
-        }
+            Constants.GPS_DISABLED_STATUS => AppResources.StructureListView_AvvisoGelocalizzazioneOff,
+            Constants.API_ERROR_MAX_LENGTH_EXCEEDED => AppResources.StructureListView_AvvisoNessunRisultatoTrovatoSardegna,
+            _ => isSuccess ? null : AppResources.StructureListView_AvvisoNessunRisultatoTrovato
+        };
+        if (!Show() || warning != null)
+            await Alert(warning ?? AppResources.StructureListView_AvvisoNessunRisultatoTrovato);
     }
 
     /// <summary>A choice of a control; null is the control clearing itself before a repeat.</summary>
     private async void ShowChoice(string value)
     {
-        if (value != null)
-            await ShowOrWarn();
+        if (value != null && !Show())
+            await Alert(AppResources.StructureListView_AvvisoNessunRisultatoTrovato);
     }
 
-    private async Task ShowOrWarn()
+    private async Task StoreDevicePosition()
     {
-        if (!Show())
-            await Alert(AppResources.StructureListView_AvvisoNessunRisultatoTrovato);
+        var location = await Geolocation.Default.GetLastKnownLocationAsync();
+        if (location != null)
+            _store.UpdateCoordinates(location.Latitude.ToString(CultureInfo.InvariantCulture), location.Longitude.ToString(CultureInfo.InvariantCulture));
     }
 
     /// <summary>
