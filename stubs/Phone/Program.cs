@@ -24,7 +24,6 @@ if (link != null && !Handset.OpensApp(link))
     link = null;
 }
 Console.WriteLine(Help);
-var startedShown = 0;
 var handset = Handset.Boot(link);
 var screen = Show();
 
@@ -102,10 +101,6 @@ Screen Show()
 {
     var shown = handset.Activity.InBackground ? Screen.Home : MainLooper.Run(() => Screen.Of(handset.Shell));
     Console.Write(shown);
-    // Screens the app asked Android to open (e.g. the location settings) since the last look.
-    foreach (var started in Android.App.Activity.StartedActivities.Skip(startedShown))
-        Console.WriteLine($"Android apre: {started.Action}");
-    startedShown = Android.App.Activity.StartedActivities.Count;
     if (handset.Alert is { } alert)
         Console.WriteLine($"avviso: {alert.Title}: {alert.Message.Trim()}\n"
             + string.Join("  ", alert.Buttons.Select((b, i) => $"({i + 1}) {b}")));
