@@ -38,6 +38,7 @@ namespace SyroRa
             Routing.RegisterRoute(nameof(CreditsView), typeof(CreditsView));
             Routing.RegisterRoute(nameof(UseConditionsView), typeof(UseConditionsView));
             Routing.RegisterRoute(nameof(ChoosePositionView), typeof(ChoosePositionView));
+            Routing.RegisterRoute(nameof(MapView), typeof(MapView));
             Routing.RegisterRoute(nameof(ApplicationInfoView), typeof(ApplicationInfoView));
             Routing.RegisterRoute(nameof(StructureDetailsView), typeof(StructureDetailsView));
             Routing.RegisterRoute(nameof(ProntoSoccorsoListView), typeof(ProntoSoccorsoListView));

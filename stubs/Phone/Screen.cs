@@ -110,7 +110,7 @@ public sealed class Screen
                 yield return "(caricamento...)";
                 yield break;
             case Microsoft.Maui.Controls.Maps.Map map:
-                yield return $"mappa centrata su {map.VisibleRegion?.Center}";
+                yield return FormattableString.Invariant($"mappa centrata su {map.VisibleRegion?.Center.Latitude:0.####}, {map.VisibleRegion?.Center.Longitude:0.####}");
                 foreach (var pin in map.Pins)
                     yield return "  " + Mark("tap", _ => pin.SendMarkerClick()) + $"pin {pin.Label} - {pin.Address}";
                 yield break;
