@@ -38,7 +38,11 @@ public static class Phone
     public static bool NetworkLocationOn { get; set; } = true;
     public static PermissionSetting LocationPermission { get; set; } = PermissionSetting.Ask;
     public static Location? LastKnownLocation { get; set; }
-    public static string DataDirectory { get; set; } = Path.Combine(Path.GetTempPath(), "syrora-phone-" + Environment.ProcessId); // one phone per process
+    public static string DataDirectory { get; set; } = NewDataDirectory();
+    private static int _phones;
+
+    /// <summary>A folder of this phone's own: other processes, and the app of an earlier Reset, may still hold theirs open.</summary>
+    private static string NewDataDirectory() => Path.Combine(Path.GetTempPath(), $"syrora-phone-{Environment.ProcessId}-{_phones++}");
 
     /// <summary>Asked when the app requests the location permission and the user has not decided.</summary>
     public static Func<Task<bool>>? PermissionPrompt { get; set; }
@@ -59,6 +63,7 @@ public static class Phone
         MapLaunches.Clear();
         if (Directory.Exists(DataDirectory))
             Directory.Delete(DataDirectory, true);
+        DataDirectory = NewDataDirectory();
     }
 
     public static Task<string?> ShowAlert(string title, string message, params string?[] buttons)
