@@ -16,7 +16,8 @@ public sealed class Screen
     public IReadOnlyList<(string Kind, Action<string> Touch)> Targets => _targets;
     public override string ToString() => _text.ToString();
 
-    public static Screen Home => new Screen().Say("=== schermata home (l'app è in background) ===");
+    /// <summary>A screen of the phone outside the app: nothing of the app's to touch.</summary>
+    public static Screen Outside(string text) => new Screen().Say(text);
 
     private Screen Say(string text)
     {
