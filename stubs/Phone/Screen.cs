@@ -16,7 +16,8 @@ public sealed class Screen
     public IReadOnlyList<(string Kind, Action<string> Touch)> Targets => _targets;
     public override string ToString() => _text.ToString();
 
-    public static Screen Home => new Screen().Say("=== schermata home (l'app è in background) ===");
+    /// <summary>A screen of the phone outside the app: nothing of the app's to touch.</summary>
+    public static Screen Outside(string text) => new Screen().Say(text);
 
     private Screen Say(string text)
     {
@@ -110,7 +111,7 @@ public sealed class Screen
                 yield return "(caricamento...)";
                 yield break;
             case Microsoft.Maui.Controls.Maps.Map map:
-                yield return $"mappa centrata su {map.VisibleRegion?.Center}";
+                yield return FormattableString.Invariant($"mappa centrata su {map.VisibleRegion?.Center.Latitude:0.####}, {map.VisibleRegion?.Center.Longitude:0.####}");
                 foreach (var pin in map.Pins)
                     yield return "  " + Mark("tap", _ => pin.SendMarkerClick()) + $"pin {pin.Label} - {pin.Address}";
                 yield break;
