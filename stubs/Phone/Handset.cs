@@ -31,8 +31,6 @@ public sealed class Handset
     public static Handset Boot(string link = null)
     {
         UseServer();
-        // A new app process: no database connections are left pooled from the last one.
-        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
         var intent = link == null ? new Intent(Intent.ActionMain) : new Intent(Intent.ActionView, Android.Net.Uri.Parse(link));
         var handset = MainLooper.Run(() =>
         {
