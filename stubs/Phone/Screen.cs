@@ -31,7 +31,7 @@ public sealed class Screen
         var page = shell.CurrentPage;
         var title = page?.Title is { Length: > 0 } t ? t
             : shell.Navigation.NavigationStack.Count > 1 ? "" : shell.CurrentItem?.CurrentItem?.CurrentItem?.Title;
-        screen._text.AppendLine($"=== {title} ({page?.GetType().Name ?? "nessuna pagina"}) ===");
+        screen.Say($"=== {title} ({page?.GetType().Name ?? "nessuna pagina"}) ===");
         if (((page != null ? Shell.GetTitleView(page) : null) ?? Shell.GetTitleView(shell)) is { } bar)
             screen.Lines(bar, true, "barra: ");
         if (page != null)
@@ -44,7 +44,7 @@ public sealed class Screen
     {
         var screen = new Screen();
         var controller = (IShellController)shell;
-        screen._text.AppendLine("=== menu ===");
+        screen.Say("=== menu ===");
         if (shell.FlyoutHeader is Element header)
             screen.Lines(header, false, "");
         foreach (var entry in controller.GenerateFlyoutGrouping().SelectMany(g => g))
