@@ -25,10 +25,12 @@ if (link != null && !Handset.OpensApp(link))
 }
 Console.WriteLine(Help);
 var handset = Handset.Boot(link);
+var outside = "=== schermata home (l'app è in background) ===";
 var screen = Show();
 
 while (Console.ReadLine() is { } input)
 {
+    var started = Android.App.Activity.StartedActivities.Count;
     var words = input.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
     if (words.Length == 0)
         continue;
@@ -94,12 +96,16 @@ while (Console.ReadLine() is { } input)
         Console.WriteLine("? " + e.Message);
         continue;
     }
+    if (handset.Activity.InBackground && Android.App.Activity.StartedActivities.Count > started)
+        outside = "=== " + Android.App.Activity.StartedActivities[^1].Action + " (aperta dall'app) ===";
+    else if (!handset.Activity.InBackground)
+        outside = "=== schermata home (l'app è in background) ===";
     screen = Show();
 }
 
 Screen Show()
 {
-    var shown = handset.Activity.InBackground ? Screen.Outside("=== fuori dall'app (l'app è in background) ===") : MainLooper.Run(() => Screen.Of(handset.Shell));
+    var shown = handset.Activity.InBackground ? Screen.Outside(outside) : MainLooper.Run(() => Screen.Of(handset.Shell));
     Console.Write(shown);
     if (handset.Alert is { } alert)
         Console.WriteLine($"avviso: {alert.Title}: {alert.Message.Trim()}\n"
