@@ -24,12 +24,14 @@ if (link != null && !Handset.OpensApp(link))
     link = null;
 }
 Console.WriteLine(Help);
-var startedShown = 0;
 var handset = Handset.Boot(link);
+var outside = "=== schermata home (l'app è in background) ===";
+var mapsShown = 0;
 var screen = Show();
 
 while (Console.ReadLine() is { } input)
 {
+    var started = Android.App.Activity.StartedActivities.Count;
     var words = input.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
     if (words.Length == 0)
         continue;
@@ -95,17 +97,21 @@ while (Console.ReadLine() is { } input)
         Console.WriteLine("? " + e.Message);
         continue;
     }
+    if (handset.Activity.InBackground && Android.App.Activity.StartedActivities.Count > started)
+        outside = "=== " + Android.App.Activity.StartedActivities[^1].Action + " (aperta dall'app) ===";
+    else if (!handset.Activity.InBackground)
+        outside = "=== schermata home (l'app è in background) ===";
     screen = Show();
 }
 
 Screen Show()
 {
-    var shown = handset.Activity.InBackground ? Screen.Home : MainLooper.Run(() => Screen.Of(handset.Shell));
+    var shown = handset.Activity.InBackground ? Screen.Outside(outside) : MainLooper.Run(() => Screen.Of(handset.Shell));
     Console.Write(shown);
-    // Screens the app asked Android to open (e.g. the location settings) since the last look.
-    foreach (var started in Android.App.Activity.StartedActivities.Skip(startedShown))
-        Console.WriteLine($"Android apre: {started.Action}");
-    startedShown = Android.App.Activity.StartedActivities.Count;
+    // Navigations the app asked the maps app to start.
+    foreach (var (location, options) in PhoneState.MapLaunches.Skip(mapsShown))
+        Console.WriteLine($"Mappe: navigazione ({options.NavigationMode}) verso {options.Name} ({location.Latitude}, {location.Longitude})");
+    mapsShown = PhoneState.MapLaunches.Count;
     if (handset.Alert is { } alert)
         Console.WriteLine($"avviso: {alert.Title}: {alert.Message.Trim()}\n"
             + string.Join("  ", alert.Buttons.Select((b, i) => $"({i + 1}) {b}")));

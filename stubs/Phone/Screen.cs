@@ -16,7 +16,8 @@ public sealed class Screen
     public IReadOnlyList<(string Kind, Action<string> Touch)> Targets => _targets;
     public override string ToString() => _text.ToString();
 
-    public static Screen Home => new Screen().Say("=== schermata home (l'app è in background) ===");
+    /// <summary>A screen of the phone outside the app: nothing of the app's to touch.</summary>
+    public static Screen Outside(string text) => new Screen().Say(text);
 
     private Screen Say(string text)
     {
@@ -30,7 +31,7 @@ public sealed class Screen
         var page = shell.CurrentPage;
         var title = page?.Title is { Length: > 0 } t ? t
             : shell.Navigation.NavigationStack.Count > 1 ? "" : shell.CurrentItem?.CurrentItem?.CurrentItem?.Title;
-        screen._text.AppendLine($"=== {title} ({page?.GetType().Name ?? "nessuna pagina"}) ===");
+        screen.Say($"=== {title} ({page?.GetType().Name ?? "nessuna pagina"}) ===");
         if (((page != null ? Shell.GetTitleView(page) : null) ?? Shell.GetTitleView(shell)) is { } bar)
             screen.Lines(bar, true, "barra: ");
         if (page != null)
@@ -43,7 +44,7 @@ public sealed class Screen
     {
         var screen = new Screen();
         var controller = (IShellController)shell;
-        screen._text.AppendLine("=== menu ===");
+        screen.Say("=== menu ===");
         if (shell.FlyoutHeader is Element header)
             screen.Lines(header, false, "");
         foreach (var entry in controller.GenerateFlyoutGrouping().SelectMany(g => g))
@@ -110,7 +111,7 @@ public sealed class Screen
                 yield return "(caricamento...)";
                 yield break;
             case Microsoft.Maui.Controls.Maps.Map map:
-                yield return $"mappa centrata su {map.VisibleRegion?.Center}, ampia {map.VisibleRegion?.LatitudeDegrees:0.###}° x {map.VisibleRegion?.LongitudeDegrees:0.###}°";
+                yield return FormattableString.Invariant($"mappa centrata su {map.VisibleRegion?.Center.Latitude:0.####}, {map.VisibleRegion?.Center.Longitude:0.####}, ampia {map.VisibleRegion?.LatitudeDegrees:0.###} x {map.VisibleRegion?.LongitudeDegrees:0.###} gradi");
                 if (map.Handler?.PlatformView is Android.Gms.Maps.MapView { Map.Style.Json: var style } && style.Contains("\"poi\""))
                     yield return "(punti di interesse nascosti)";
                 foreach (var pin in map.Pins)
