@@ -17,6 +17,7 @@ public class AslTests
     private static Handset OpenAslSearch()
     {
         Phone.Reset();
+        Phone.GpsOn = true;
         Phone.LocationPermission = PermissionSetting.Granted;
         Phone.LastKnownLocation = new Location(39.2238, 9.1217);
         var handset = Handset.Boot();

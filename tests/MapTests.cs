@@ -24,6 +24,7 @@ public class MapTests
     private static (Handset, NoPoiMap) OpenMapOfListed()
     {
         Phone.Reset();
+        Phone.GpsOn = true;
         Phone.LocationPermission = PermissionSetting.Granted;
         Phone.LastKnownLocation = new Location(39.20, 9.16);
         var handset = Handset.Boot();
@@ -79,6 +80,7 @@ public class MapTests
     private static (Handset, ChoosePositionView) SearchAddress(string address)
     {
         Phone.Reset();
+        Phone.GpsOn = true;
         Phone.LocationPermission = PermissionSetting.Granted;
         Phone.LastKnownLocation = new Location(39.2238, 9.1217);
         var handset = Handset.Boot();

@@ -31,6 +31,10 @@ public sealed class Handset
     public static Handset Boot(string link = null)
     {
         UseServer();
+        // A new app process: the app's static events keep no handlers of the last one.
+        foreach (var field in typeof(App).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+            if (typeof(Delegate).IsAssignableFrom(field.FieldType))
+                field.SetValue(null, null);
         var intent = link == null ? new Intent(Intent.ActionMain) : new Intent(Intent.ActionView, Android.Net.Uri.Parse(link));
         var handset = MainLooper.Run(() =>
         {
