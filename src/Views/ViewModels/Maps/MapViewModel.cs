@@ -89,7 +89,6 @@ public partial class MapViewModel : BaseViewModel
     {
         _lat = query.TryGetValue("lat", out var queryLat) ? Convert.ToString(queryLat) : null;
         _lng = query.TryGetValue("lng", out var queryLng) ? Convert.ToString(queryLng) : null;
-        _fromPage = query.TryGetValue("fromPage", out var queryFromPage) ? Convert.ToString(queryFromPage) : null;
         _psList = query.TryGetValue("psList", out var queryPsList) ? queryPsList as ObservableCollection<Distance> : null;
         return Task.CompletedTask;
     }
