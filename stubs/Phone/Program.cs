@@ -7,7 +7,7 @@ using SyroRa.Stubs.Phone;
 using PhoneState = SyroRa.Stubs.Device.Phone;
 
 const string Help = """
-    comandi: touch N | type N testo | answer N | back | menu | menu N | link URL | background | foreground
+    comandi: touch N | type N testo | answer N | back | menu | menu N | link URL | background | foreground | restart
              gps on|off | permission grant|deny|ask | position LAT LNG | position none | quit
     """;
 
@@ -65,6 +65,11 @@ while (Console.ReadLine() is { } input)
             case "link":
                 if (!handset.Open(words[1]))
                     Console.WriteLine("non è un link dell'app, lo apre il browser.");
+                break;
+            case "restart":
+                lock (PhoneState.Alerts)
+                    PhoneState.Alerts.Clear(); // a closed app's alerts go with it
+                handset = Handset.Boot();
                 break;
             case "background":
                 handset.Background();
