@@ -16,11 +16,7 @@ public class AslTests
     /// <summary>Boots at Cagliari (the start-up syncs every ASL) and opens the ASL search from the menu.</summary>
     private static Handset OpenAslSearch()
     {
-        Phone.Reset();
-        Phone.GpsOn = true;
-        Phone.LocationPermission = PermissionSetting.Granted;
-        Phone.LastKnownLocation = new Location(39.2238, 9.1217);
-        var handset = Handset.Boot();
+        var handset = StructureListTests.BootInCagliari();
         handset.Do(() => handset.Shell.GoToAsync("//researchForAsl"));
         Assert.IsType<ResearchForAslView>(handset.CurrentPage);
         return handset;

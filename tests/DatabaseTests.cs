@@ -12,19 +12,10 @@ public class DatabaseTests
 {
     private static IUnitOfWork Db => MauiApplication.Current.Services.GetRequiredService<IUnitOfWork>();
 
-    private static void StartInCagliari()
-    {
-        Phone.Reset();
-        Phone.GpsOn = true;
-        Phone.LocationPermission = PermissionSetting.Granted;
-        Phone.LastKnownLocation = new Location(39.2238, 9.1217);
-        Handset.Boot();
-    }
-
     [Fact]
     public async Task Synced_rows_are_in_the_file_and_a_fresh_start_reads_them_back()
     {
-        StartInCagliari();
+        StructureListTests.BootInCagliari();
         var synced = (await Db.ProntoSoccorsoRepository.GetAllAsync()).Count;
         Assert.True(File.Exists(Path.Combine(FileSystem.AppDataDirectory, "SyroRa.db")));
 
@@ -38,7 +29,7 @@ public class DatabaseTests
     [Fact]
     public async Task A_PS_is_found_by_name_and_deleted_by_id()
     {
-        StartInCagliari();
+        StructureListTests.BootInCagliari();
         var repository = Db.ProntoSoccorsoRepository;
 
         var id = await repository.GetItemIdByNameAsync("PS Ospedale Marino Cagliari");

@@ -79,11 +79,7 @@ public class MapTests
     /// <summary>Boots at Cagliari and searches an address on the page the menu's "Scegli un indirizzo" opens.</summary>
     private static (Handset, ChoosePositionView) SearchAddress(string address)
     {
-        Phone.Reset();
-        Phone.GpsOn = true;
-        Phone.LocationPermission = PermissionSetting.Granted;
-        Phone.LastKnownLocation = new Location(39.2238, 9.1217);
-        var handset = Handset.Boot();
+        var handset = StructureListTests.BootInCagliari();
         handset.Do(() => handset.Shell.GoToAsync("//choosePositionView"));
         var page = Assert.IsType<ChoosePositionView>(handset.CurrentPage);
         handset.Do(() =>
