@@ -1,5 +1,4 @@
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Maui.Devices.Sensors;
 using SyroRa.Data.Entities;
 using SyroRa.Services.RepositoryService.UnitOfWorks;
 using SyroRa.Stubs.Device;

@@ -1,5 +1,4 @@
 using Android.App;
-using Microsoft.Maui.Devices.Sensors;
 using SyroRa.Services.RepositoryService.UnitOfWorks;
 using SyroRa.Stubs.Device;
 using SyroRa.Stubs.Phone;
