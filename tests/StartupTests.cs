@@ -1,6 +1,7 @@
 using Android.App;
 using Microsoft.Maui.Devices.Sensors;
 using SyroRa.Services.RepositoryService.UnitOfWorks;
+using SyroRa.Services.StoreService;
 using SyroRa.Stubs.Device;
 using SyroRa.Stubs.Phone;
 using SyroRa.Views.ViewPages.List;
@@ -52,5 +53,8 @@ public class StartupTests
         Phone.GpsOn = true;
         handset.Do(handset.Activity.ReturnToApp);
         Assert.IsType<StructureListView>(handset.CurrentPage);
+        var list = MauiApplication.Current.Services.GetRequiredService<IProntoSoccorsoStore>().Items;
+        Assert.NotEmpty(list);
+        Assert.Equal("PS Ospedale San Michele Cagliari", list[0].Nome);
     }
 }

@@ -77,7 +77,13 @@ public partial class StructureListViewModel : BaseViewModel
     private async Task RefreshList()
     {
         _synced = await _unitOfWork.ProntoSoccorsoRepository.GetAllAsync();
-        // First showing after the start-up sync, which was made for the device's position.
+        // First showing: with nothing synced yet (back from the settings) it is synced for the
+        // device's position now; else after the start-up sync, which was made for it.
+        if (_store.Lat == null && _synced.Count == 0)
+        {
+            await SyncAndShow(null, null);
+            return;
+        }
         if (_store.Lat == null)
             await StoreDevicePosition();
         Show();
