@@ -1,3 +1,4 @@
+using System.Globalization;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Maps;
 using Microsoft.Maui.Devices.Sensors;
@@ -63,6 +64,24 @@ public class MapTests
         var filter = handset.CurrentPage.GetVisualTreeDescendants().OfType<CustomFilterControl>().Single();
         handset.Do(() => ((IButtonController)filter.FindByName<Button>("TuttiButton")).SendClicked());
         Assert.Equal(2, map.Pins.Count);
+    }
+
+    [Fact]
+    public void The_list_button_opens_the_nearest_PS_of_the_maps_position_also_on_a_phone_with_a_decimal_dot()
+    {
+        var (handset, _) = OpenMapOfListed();
+        var map = (MapViewModel)handset.CurrentPage.BindingContext;
+
+        handset.Do(() =>
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            map.GoToStructureListViewCommand.Execute(null);
+        });
+        handset.Do(() => CultureInfo.CurrentCulture = new CultureInfo("it-IT"));
+
+        Assert.Null(handset.Alert);
+        Assert.IsType<StructureListView>(handset.CurrentPage);
+        Assert.Equal("PS Ospedale San Michele Cagliari", MauiApplication.Current.Services.GetRequiredService<IProntoSoccorsoStore>().Items.First().Nome);
     }
 
     [Fact]

@@ -371,7 +371,7 @@ public class DataSyncService : IDataSyncService
         var addressCleaned = System.Text.RegularExpressions.Regex.Replace(addressText, "[,]+", "");
         // The address is appended after the signature, so it is not part of the signed path and
         // query.
-        var restUrl = pathWithParams + $"&signature={signature}" + $"&address={addressCleaned}";
+        var restUrl = pathWithParams + $"&signature={signature}" + $"&address={Uri.EscapeDataString(addressCleaned)}";
         var uri = new Uri(restUrl);
 
         try{

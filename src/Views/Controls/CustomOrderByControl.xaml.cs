@@ -12,7 +12,7 @@ public partial class CustomOrderByControl : ContentView
         propertyName: "OrderByValue",
         returnType: typeof(string),
         declaringType: typeof(CustomOrderByControl),
-        defaultValue: "TempoBianco",
+        defaultValue: "AttesaBianco",
         defaultBindingMode: BindingMode.TwoWay);
 
     private static readonly Dictionary<string, string> ButtonColors = new Dictionary<string, string>

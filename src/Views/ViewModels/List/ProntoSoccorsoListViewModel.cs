@@ -87,10 +87,16 @@ public partial class ProntoSoccorsoListViewModel : BaseViewModel
     {
         InputTrasparent = true;
         IsBusy = true;
-        await base.OnAppearing();
-        await RefreshData();
-        IsBusy = false;
-        InputTrasparent = false;
+        try
+        {
+            await base.OnAppearing();
+            await RefreshData();
+        }
+        finally
+        {
+            IsBusy = false;
+            InputTrasparent = false;
+        }
     }
 
     public override async Task OnDisappearing()

@@ -112,9 +112,9 @@ public partial class MapViewModel : BaseViewModel
     public async Task GoToStructureListView()
     {
         var location = await GetCachedLocation();
-        if (lat != null || lng != null)
+        if (TryParseCoordinate(lat, out double listLat) && TryParseCoordinate(lng, out double listLng))
         {
-            await _navigationService.OpenStructureListView(Convert.ToDouble(lat?.Replace(".", ",")), Convert.ToDouble(lng?.Replace(".", ",")));
+            await _navigationService.OpenStructureListView(listLat, listLng);
         }
         else if (location != null)
         {

@@ -69,7 +69,7 @@ public partial class ChoosePositionView : ContentPageBase
         {
             var result = await _model.GetGeocodeAsync(text);
 
-            if (result != null)
+            if (result?.Results?.Any() == true)
             {
                 if (result.Results?.Any() == true)
                 {
