@@ -71,14 +71,11 @@ public partial class ChoosePositionView : ContentPageBase
 
             if (result?.Results?.Any() == true)
             {
-                if (result.Results?.Any() == true)
+                // The typed text is replaced by the geocoded address only when the first
+                // result has one, so the user sees what was actually matched.
+                if (!string.IsNullOrEmpty(result.Results[0].Address))
                 {
-                    // The typed text is replaced by the geocoded address only when the first
-                    // result has one, so the user sees what was actually matched.
-                    if (!string.IsNullOrEmpty(result.Results[0].Address))
-                    {
-                        AddressSearchBar.Text = result.Results[0].Address;
-                    }
+                    AddressSearchBar.Text = result.Results[0].Address;
                 }
 
                 MoveMapToLocation(result);
