@@ -120,17 +120,17 @@ public partial class PreLoadViewModel : BaseViewModel
                 _lat = location?.Latitude.ToString().Replace(",", ".");
                 _lng = location?.Longitude.ToString().Replace(",", ".");
 
-                // Item1 is used as the success signal of the sync and Item3 as the error returned
-                // by the API. Item2 is not read.
+                // The sync's success flag and the error returned by the API are read; its result
+                // is not.
                 var syncResult = await _dataSyncService.SyncProntoSoccorsoAsync(_lat, _lng);
-                bool debug_date = syncResult.Item1;
-                var apiError = syncResult.Item3;
+                bool isSuccess = syncResult.IsSuccess;
+                var apiError = syncResult.Error;
 
                 // District data is synced on every path, whatever the facility sync returned.
                 await _dataSyncService.SyncAslAsync();
 
                 // ✅ CONTROLLA STATUS NELLO STESSO PUNTO
-                if (debug_date && apiError?.Status != "MAX_ROUTE_LENGTH_EXCEEDED")
+                if (isSuccess && apiError?.Status != "MAX_ROUTE_LENGTH_EXCEEDED")
                 {
                     await _navigationService.OpenStructureListView();
                 }
@@ -147,15 +147,15 @@ public partial class PreLoadViewModel : BaseViewModel
             {
                 // ❌ PERMESSI NEGATI
                 var syncResult = await _dataSyncService.SyncProntoSoccorsoAsync(_lat, _lng);
-                bool debug_date = syncResult.Item1;
-                var apiError = syncResult.Item3;
+                bool isSuccess = syncResult.IsSuccess;
+                var apiError = syncResult.Error;
 
                 await _dataSyncService.SyncAslAsync();
 
                 // The settings prompt appears only when the sync did not succeed and the
                 // route-length limit was not the reason. Otherwise the user is told they are
                 // outside the region.
-                if (!debug_date && apiError?.Status != "MAX_ROUTE_LENGTH_EXCEEDED")
+                if (!isSuccess && apiError?.Status != "MAX_ROUTE_LENGTH_EXCEEDED")
                 {
                     bool goToSettings = await App.Current.MainPage.DisplayAlert(
                         "Funzionalità limitate",
