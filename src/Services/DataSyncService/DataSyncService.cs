@@ -188,15 +188,15 @@ public class DataSyncService : IDataSyncService
                 // error return further down.
                 var results = response.Content.ReadAsStringAsync().Result;
                 
-                DistanceContainer? c;
-                var xms = new XmlSerializer(typeof(DistanceContainer));
-                using (StringReader textReaderu = new StringReader(results))
+                DistanceContainer? container;
+                var serializer = new XmlSerializer(typeof(DistanceContainer));
+                using (StringReader textReader = new StringReader(results))
                 {
-                    c = (DistanceContainer?)xms.Deserialize(textReaderu);
+                    container = (DistanceContainer?)serializer.Deserialize(textReader);
                 }
 
                 // salva nel db locale
-                foreach (var item in c.Results)
+                foreach (var item in container.Results)
                 {
                     await _unitOfWork.ProntoSoccorsoRepository.InsertAsync(item);
                 }
@@ -211,10 +211,10 @@ public class DataSyncService : IDataSyncService
             {
                 var errorResult = response.Content.ReadAsStringAsync().Result;
                 ApiError? error;
-                var xmsError = new XmlSerializer(typeof(ApiError));
+                var errorSerializer = new XmlSerializer(typeof(ApiError));
                 using (StringReader textReaderError = new StringReader(errorResult))
                 {
-                    error = (ApiError)xmsError.Deserialize(textReaderError);
+                    error = (ApiError)errorSerializer.Deserialize(textReaderError);
                 }
 
                 return (false, null, error);
@@ -304,17 +304,17 @@ public class DataSyncService : IDataSyncService
                     {
                         var results = await response.Content.ReadAsStringAsync();
 
-                        SearchContainer? c;
-                        var xms = new XmlSerializer(typeof(SearchContainer));
-                        using (StringReader textReaderu = new StringReader(results))
+                        SearchContainer? container;
+                        var serializer = new XmlSerializer(typeof(SearchContainer));
+                        using (StringReader textReader = new StringReader(results))
                         {
-                            c = (SearchContainer?)xms.Deserialize(textReaderu);
+                            container = (SearchContainer?)serializer.Deserialize(textReader);
                         }
 
                         // salva nel db locale
-                        if (c?.Results != null)
+                        if (container?.Results != null)
                         {
-                            var items = c.Results.ToList();
+                            var items = container.Results.ToList();
                             // salva nel db locale
                             foreach (var item in items)
                             {

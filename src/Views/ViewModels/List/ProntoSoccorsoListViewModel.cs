@@ -112,9 +112,9 @@ public partial class ProntoSoccorsoListViewModel : BaseViewModel
     }
     public async Task RefreshData()
     {
-        await GetAllProntoSoccoroListAsync();
+        await GetAllProntoSoccorsoListAsync();
     }
-    private async Task GetAllProntoSoccoroListAsync()
+    private async Task GetAllProntoSoccorsoListAsync()
     {
         SearchProntoSoccorsoList.Clear();
         var aslItems = await GetMonitorsByUrlPart(_searchProntoSoccorsoAslCode);

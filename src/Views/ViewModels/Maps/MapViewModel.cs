@@ -144,14 +144,14 @@ public partial class MapViewModel : BaseViewModel
             FilterIsVisible = true;
         }
     }
-    public async Task LoadPinsAsync(ObservableCollection<Distance>? _prontoSoccorsoList, string lat, string lng)
+    public async Task LoadPinsAsync(ObservableCollection<Distance>? psList, string lat, string lng)
     {
         try
         {
             Pins.Clear();
             List<Distance> prontoSoccorsoList;
-            prontoSoccorsoList = _prontoSoccorsoList != null
-                ? _prontoSoccorsoList.ToList()
+            prontoSoccorsoList = psList != null
+                ? psList.ToList()
                 : await _unitOfWork.ProntoSoccorsoRepository.GetAllAsync();
 
             double minX = double.MaxValue, maxX = double.MinValue;

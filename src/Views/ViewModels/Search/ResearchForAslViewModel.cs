@@ -99,7 +99,7 @@ public partial class ResearchForAslViewModel : BaseViewModel
     }
     private bool _isFirstLoad = true;
     private DateTime _apiRequestDate = DateTime.Now;
-    private DateTime _curentDate = DateTime.Now;
+    private DateTime _currentDate = DateTime.Now;
     #endregion
 
     #region Gestione Base View
@@ -113,7 +113,7 @@ public partial class ResearchForAslViewModel : BaseViewModel
         IsBusy = true;
         
 
-        _curentDate = DateTime.Now;
+        _currentDate = DateTime.Now;
 
         // This subscribes on every appearance. OnDisappearing unsubscribes through Dispose, so
         // only one handler stays attached at a time.
@@ -130,7 +130,7 @@ public partial class ResearchForAslViewModel : BaseViewModel
         // A full refresh runs only when more than 3 minutes have passed since the last request.
         // For example, returning 4 minutes after loading triggers it, but returning after 2
         // minutes does not.
-        if((_curentDate - _apiRequestDate).TotalMinutes > 3)
+        if((_currentDate - _apiRequestDate).TotalMinutes > 3)
         {
                 await RefreshData();
         }
