@@ -22,7 +22,7 @@ public partial class CustomOrderByControl : ContentView
         { "SoloPercorrenza", GetButtonColor() }
     };
 
-    private readonly Dictionary<string, Button> filterButtons;
+    private readonly Dictionary<string, Button> orderByButtons;
 
     public CustomOrderByControl()
     {
@@ -31,7 +31,7 @@ public partial class CustomOrderByControl : ContentView
 
         // Keys must match each button's CommandParameter in the XAML, since clicks look buttons up
         // by that string.
-        filterButtons = new Dictionary<string, Button>
+        orderByButtons = new Dictionary<string, Button>
         {
             { "AttesaBianco", AttesaBiancoButton },
             { "AttesaVerde", AttesaVerdeButton },
@@ -49,8 +49,8 @@ public partial class CustomOrderByControl : ContentView
     {
         if (sender is Button button)
         {
-            var filterValue = button.CommandParameter as string;
-            UpdateButtonColors(filterValue);
+            var orderByValue = button.CommandParameter as string;
+            UpdateButtonColors(orderByValue);
         }
     }
 
@@ -59,19 +59,19 @@ public partial class CustomOrderByControl : ContentView
     /// highlighted. ContainsKey throws on null; an unknown value leaves all buttons reset but is
     /// still stored.
     /// </summary>
-    private void UpdateButtonColors(string filterValue)
+    private void UpdateButtonColors(string orderByValue)
     {
-        foreach (var btn in filterButtons.Values)
+        foreach (var btn in orderByButtons.Values)
         {
             btn.BackgroundColor = Color.FromRgba(GetButtonColor());
         }
 
-        if (filterButtons.ContainsKey(filterValue))
+        if (orderByButtons.ContainsKey(orderByValue))
         {
-            filterButtons[filterValue].BackgroundColor = Color.FromRgba(GetButtonClickedColor());
+            orderByButtons[orderByValue].BackgroundColor = Color.FromRgba(GetButtonClickedColor());
         }
 
-        OrderByValue = filterValue;
+        OrderByValue = orderByValue;
     }
 
     /// <summary>

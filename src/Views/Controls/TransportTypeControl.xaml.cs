@@ -4,15 +4,15 @@ namespace SyroRa.Views.Controls;
 
 public partial class TransportTypeControl : ContentView
 {
-    private readonly Dictionary<string, ImageButton> filterButtons;
+    private readonly Dictionary<string, ImageButton> transportTypeButtons;
     private static readonly Dictionary<string, string> ButtonColors = new()
     {
         { "TempoAuto", GetButtonColor() },
         { "TempoPiedi", GetButtonColor() }
     };
 
-    public static readonly BindableProperty OrderByValueProperty =
-        BindableProperty.Create(nameof(OrderByValue), typeof(string), typeof(TransportTypeControl), "TempoAuto", BindingMode.TwoWay);
+    public static readonly BindableProperty TransportTypeValueProperty =
+        BindableProperty.Create(nameof(TransportTypeValue), typeof(string), typeof(TransportTypeControl), "TempoAuto", BindingMode.TwoWay);
 
 
     public TransportTypeControl()
@@ -20,24 +20,24 @@ public partial class TransportTypeControl : ContentView
         InitializeComponent();
         // Must follow InitializeComponent, which assigns the named buttons; before it, they are
         // null.
-        filterButtons = new Dictionary<string, ImageButton>
+        transportTypeButtons = new Dictionary<string, ImageButton>
         {
             { "TempoAuto", TempoAutoButton },
             { "TempoPiedi", TempoPiediButton }
         };
     }
-    public string OrderByValue
+    public string TransportTypeValue
     {
-        get => (string)GetValue(OrderByValueProperty);
-        set => SetValue(OrderByValueProperty, value);
+        get => (string)GetValue(TransportTypeValueProperty);
+        set => SetValue(TransportTypeValueProperty, value);
     }
 
     void ImageButton_Clicked(object sender, EventArgs e)
     {
         if (sender is ImageButton button)
         {
-            var filterValue = button.CommandParameter as string;
-            UpdateButtonColors(filterValue);
+            var transportTypeValue = button.CommandParameter as string;
+            UpdateButtonColors(transportTypeValue);
         }
     }
 
@@ -45,20 +45,20 @@ public partial class TransportTypeControl : ContentView
     /// Every button is reset first, so exactly one ends highlighted. The colors are fixed values
     /// taken from the theme at click time.
     /// </summary>
-    private void UpdateButtonColors(string filterValue)
+    private void UpdateButtonColors(string transportTypeValue)
     {
-        foreach (var button in filterButtons.Values)
+        foreach (var button in transportTypeButtons.Values)
         {
             button.BackgroundColor = Color.FromRgba(GetButtonColor());
         }
 
         // Keys must match the CommandParameter values set in XAML.
-        if (filterButtons.ContainsKey(filterValue))
+        if (transportTypeButtons.ContainsKey(transportTypeValue))
         {
-            filterButtons[filterValue].BackgroundColor = Color.FromRgba(GetButtonClickedColor());
+            transportTypeButtons[transportTypeValue].BackgroundColor = Color.FromRgba(GetButtonClickedColor());
         }
         // TwoWay default pushes the choice back to the bound source.
-        OrderByValue = filterValue;
+        TransportTypeValue = transportTypeValue;
     }
 
     private static string GetButtonColor()
