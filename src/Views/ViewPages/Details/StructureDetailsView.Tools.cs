@@ -18,7 +18,7 @@ public partial class StructureDetailsView
 
     private StructureDetailsViewModel Model => BindingContext as StructureDetailsViewModel;
 
-    private void RegisterService(List<PropertyEntry<StructureDetailsViewModel>> entries)
+    private void RegisterPropertyEntries(List<PropertyEntry<StructureDetailsViewModel>> entries)
     {
         _entries = entries;
     }

@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.Messaging;
 using SyroRa.Data.Entities;
+using SyroRa.Resources.AppResources;
 using SyroRa.Tools;
 using SyroRa.Views.ViewModels.Details;
 using Newtonsoft.Json;
@@ -29,7 +30,7 @@ public partial class StructureDetailsView : ContentPageBase
         // fallback, so a missing view model shows as hidden. UltimoAggiornamento has no setter,
         // making the last update time read-only from this page. Keep each name exactly as written,
         // since the entries are identified by these strings.
-        RegisterService(new() { 
+        RegisterPropertyEntries(new() { 
             
             // PazientiArrivo118 
             new ("PazientiArrivo118Verde", 
@@ -200,8 +201,8 @@ public partial class StructureDetailsView : ContentPageBase
                 x => (
                     x?.ProntoSoccorsoItems?.UltimoAggiornamento, 
                     x?.ProntoSoccorsoItems is not null))});
-        // Runs only after RegisterService, so initial values are set with the full list of entries
-        // in place.
+        // Runs only after RegisterPropertyEntries, so initial values are set with the full list of
+        // entries in place.
         InitializePropertyValues();
     }
 }
