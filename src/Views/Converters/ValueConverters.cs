@@ -12,17 +12,17 @@ namespace SyroRa.Views.Converters
             // empty string.
             return value switch
             {
-                "ASL 1 - Sassari" => "200101",
-                "ASL 2 - Gallura" => "200102",
-                "ASL 3 - Nuoro" => "200103",
-                "ASL 4 - Ogliastra" => "200104",
-                "ASL 5 - Oristano" => "200105",
-                "ASL 6 - Medio Campidano" => "200106",
-                "ASL 7 - Sulcis" => "200107",
-                "ASL 8 - Cagliari" => "200108",
-                "ARNAS G. Brotzu" => "200904",
-                "AOU Sassari" => "200905",
-                "AOU Cagliari" => "200906",
+                "ASL 1 - Sassari" => Constants.ASL1_SASSARI,
+                "ASL 2 - Gallura" => Constants.ASL2_GALLURA,
+                "ASL 3 - Nuoro" => Constants.ASL3_NUORO,
+                "ASL 4 - Ogliastra" => Constants.ASL4_OGLIASTRA,
+                "ASL 5 - Oristano" => Constants.ASL5_ORISTANO,
+                "ASL 6 - Medio Campidano" => Constants.ASL6_MEDIOCAMPIDANO,
+                "ASL 7 - Sulcis" => Constants.ASL7_SULCIS,
+                "ASL 8 - Cagliari" => Constants.ASL8_CAGLIARI,
+                "ARNAS G. Brotzu" => Constants.ARNAS_BROTZU,
+                "AOU Sassari" => Constants.AOU_SASSARI,
+                "AOU Cagliari" => Constants.AOU_CAGLIARI,
                 _ => ""
             };
         }
