@@ -51,6 +51,11 @@ public partial class StructureDetailsView
     protected override void OnDisappearing()
     {
         base.OnDisappearing();
+        StopFollowingSources();
+    }
+
+    private void StopFollowingSources()
+    {
         foreach (var source in _sources)
             source.PropertyChanged -= RefreshPropertyValues;
         _sources.Clear();
@@ -67,9 +72,7 @@ public partial class StructureDetailsView
 
     private void RefreshPropertyValues(object sender, PropertyChangedEventArgs e)
     {
-        foreach (var source in _sources)
-            source.PropertyChanged -= RefreshPropertyValues;
-        _sources.Clear();
+        StopFollowingSources();
         if (Model != null)
             _sources.AddRange(_entries.Where(x => x.IsSource).SelectMany(x => x.Sources(Model))
                 .OfType<INotifyPropertyChanged>().Distinct());
