@@ -1,7 +1,6 @@
 using System.Globalization;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Maps;
-using Microsoft.Maui.Devices.Sensors;
 using SyroRa.Data.Entities;
 using SyroRa.Services.NavigationService;
 using SyroRa.Services.RepositoryService.UnitOfWorks;
@@ -24,11 +23,7 @@ public class MapTests
     /// <summary>Boots at Cagliari, stores two PS as the list does and opens the map as the list's map button does.</summary>
     private static (Handset, NoPoiMap) OpenMapOfListed()
     {
-        Phone.Reset();
-        Phone.GpsOn = true;
-        Phone.LocationPermission = PermissionSetting.Granted;
-        Phone.LastKnownLocation = new Location(39.20, 9.16);
-        var handset = Handset.Boot();
+        var handset = StartupTests.Boot(true, PermissionSetting.Granted, 39.20, 9.16);
         var services = MauiApplication.Current.Services;
         var store = services.GetRequiredService<IProntoSoccorsoStore>();
         var unitOfWork = services.GetRequiredService<IUnitOfWork>();

@@ -12,7 +12,7 @@ public class PhoneTests
     private const string Link = "https://syrora.example/syrora/app-mobile/";
 
     /// <summary>A fresh phone with the GPS off: the start-up ends on the ASL search once the user goes on.</summary>
-    private static Handset BootWithoutGps(string link = null)
+    internal static Handset BootWithoutGps(string link = null)
     {
         Phone.Reset();
         Phone.GpsOn = false;

@@ -1,7 +1,6 @@
 using Android.App;
 using SyroRa.Services.DataSyncService;
 using SyroRa.Services.RepositoryService.UnitOfWorks;
-using SyroRa.Stubs.Device;
 using SyroRa.Stubs.Phone;
 using Xunit;
 
@@ -12,10 +11,7 @@ public class ServerTests
 {
     private static (IDataSyncService Sync, IUnitOfWork Db) App()
     {
-        Phone.Reset();
-        Phone.GpsOn = false;
-        var handset = Handset.Boot();
-        handset.Answer("Continua senza");
+        PhoneTests.BootWithoutGps();
         var services = MauiApplication.Current.Services;
         return (services.GetRequiredService<IDataSyncService>(), services.GetRequiredService<IUnitOfWork>());
     }

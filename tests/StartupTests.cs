@@ -13,7 +13,7 @@ namespace SyroRa.Tests;
 /// <summary>PreLoadViewModel.LoadingPage's branches from the phone's start.</summary>
 public class StartupTests
 {
-    private static Handset Boot(bool gps, PermissionSetting permission, double lat = 39.2238, double lng = 9.1217)
+    internal static Handset Boot(bool gps, PermissionSetting permission, double lat = 39.2238, double lng = 9.1217)
     {
         Phone.Reset();
         Phone.GpsOn = gps;

@@ -1,4 +1,3 @@
-using Microsoft.Maui.Devices.Sensors;
 using SyroRa.Data.Entities;
 using SyroRa.Services.NavigationService;
 using SyroRa.Stubs.Device;
@@ -13,14 +12,7 @@ namespace SyroRa.Tests;
 
 public class StructureListTests
 {
-    internal static Handset BootInCagliari()
-    {
-        Phone.Reset();
-        Phone.GpsOn = true;
-        Phone.LocationPermission = PermissionSetting.Granted;
-        Phone.LastKnownLocation = new Location(39.2238, 9.1217);
-        return Handset.Boot();
-    }
+    internal static Handset BootInCagliari() => StartupTests.Boot(true, PermissionSetting.Granted);
 
     private static List<Distance> Shown(Handset handset)
         => ((StructureListViewModel)handset.CurrentPage.BindingContext).ProntoSoccorsoList.ToList();
